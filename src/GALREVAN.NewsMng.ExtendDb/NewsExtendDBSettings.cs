@@ -1,0 +1,11 @@
+using GALREVAN.Framework.Common.Configs;
+
+namespace GALREVAN.NewsMng.ExtendDb
+{
+	public class NewsExtendDBSettings : DBSettings
+	{
+		public NewsExtendDBSettings()
+		{
+		}
+	}
+}
