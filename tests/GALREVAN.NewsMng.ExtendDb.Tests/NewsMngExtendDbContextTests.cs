@@ -103,7 +103,7 @@ namespace GALREVAN.NewsMng.ExtendDb.Tests
 		}
 
 		[Fact]
-		public void Statisticcs_HoldsOneRowPerMonthAndYear()
+		public void Statisticcs_HoldsOneRowPerMonthYearApplicationAndCategory()
 		{
 			using (var db = Migrated())
 			{
@@ -118,8 +118,10 @@ namespace GALREVAN.NewsMng.ExtendDb.Tests
 			using (var db = NewContext())
 			{
 				db.Add(new ETLArticleStatisticcs { Month = 2, Year = 2024 });
+				db.Add(new ETLArticleStatisticcs { Month = 1, Year = 2024, ApplicationId = Guid.NewGuid() });
+				db.Add(new ETLArticleStatisticcs { Month = 1, Year = 2024, CategoryId = Guid.NewGuid() });
 				db.SaveChanges();
-				Assert.Equal(2, db.ETLArticleStatisticcs.Count());
+				Assert.Equal(4, db.ETLArticleStatisticcs.Count());
 			}
 		}
 

@@ -30,7 +30,7 @@ namespace GALREVAN.NewsMng.ExtendDb
 		private void ConfigureETLArticleStatic(EntityTypeBuilder<ETLArticleStatisticcs> builder)
 		{
 			builder.HasIndex(p => p.ApplicationId);
-			builder.HasKey(p => new { p.Month, p.Year });
+			builder.HasKey(p => new { p.Month, p.Year, p.ApplicationId, p.CategoryId });
 		}
 
 		private void ConfigureETLArticleReport(EntityTypeBuilder<ETLArticleReportByWorkflowState> builder)

@@ -105,7 +105,7 @@ namespace GALREVAN.NewsMng.ExtendDb.Migrations
                 },
                 constraints: table =>
                 {
-                    table.PrimaryKey("PK_ETLArticleStatisticcs", x => new { x.Month, x.Year });
+                    table.PrimaryKey("PK_ETLArticleStatisticcs", x => new { x.Month, x.Year, x.ApplicationId, x.CategoryId });
                 });
 
             migrationBuilder.CreateIndex(name: "IX_ETLArticleStatisticcs_ApplicationId", table: "ETLArticleStatisticcs", column: "ApplicationId");
@@ -318,7 +318,7 @@ namespace GALREVAN.NewsMng.ExtendDb.Migrations
                     b.Property<double>("DaxuatBan")
                         .HasColumnType("float");
 
-                    b.HasKey("Month", "Year");
+                    b.HasKey("Month", "Year", "ApplicationId", "CategoryId");
 
                     b.HasIndex("ApplicationId");
 

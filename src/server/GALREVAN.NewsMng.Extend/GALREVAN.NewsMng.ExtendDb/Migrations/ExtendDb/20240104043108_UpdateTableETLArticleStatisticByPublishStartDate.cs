@@ -230,7 +230,7 @@ namespace GALREVAN.NewsMng.ExtendDb.Migrations
                     b.Property<double>("DaxuatBan")
                         .HasColumnType("float");
 
-                    b.HasKey("Month", "Year");
+                    b.HasKey("Month", "Year", "ApplicationId", "CategoryId");
 
                     b.HasIndex("ApplicationId");
 
