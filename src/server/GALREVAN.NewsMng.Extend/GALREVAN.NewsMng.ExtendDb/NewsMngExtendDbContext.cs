@@ -24,10 +24,10 @@ namespace GALREVAN.NewsMng.ExtendDb
 
 			modelBuilder.Entity<ETLArticleReportByWorkflowState>(ConfigureETLArticleReport);
 			modelBuilder.Entity<ETLArticleStatisticByPublishStartDate>(ConfigureETLArticleStatisticByPublishStartDates);
-			modelBuilder.Entity<ETLArticleStatisticcs>(ConfigureETLArticleStatic);
+			modelBuilder.Entity<ETLArticleStatisticcs>(ConfigureETLArticleStatisticcs);
 		}
 
-		private void ConfigureETLArticleStatic(EntityTypeBuilder<ETLArticleStatisticcs> builder)
+		private void ConfigureETLArticleStatisticcs(EntityTypeBuilder<ETLArticleStatisticcs> builder)
 		{
 			builder.HasIndex(p => p.ApplicationId);
 			builder.HasKey(p => new { p.Month, p.Year, p.ApplicationId, p.CategoryId });
