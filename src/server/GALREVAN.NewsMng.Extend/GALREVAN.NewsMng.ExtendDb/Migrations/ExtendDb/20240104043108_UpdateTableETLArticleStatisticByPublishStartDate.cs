@@ -16,7 +16,7 @@ namespace GALREVAN.NewsMng.ExtendDb.Migrations
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            migrationBuilder.AddColumn<String>(name: "AuthorId", table: "ETLArticleStatisticByPublishStartDates", type: "nvarchar(max)", nullable: true);
+            migrationBuilder.AddColumn<string>(name: "AuthorId", table: "ETLArticleStatisticByPublishStartDates", type: "nvarchar(max)", nullable: true);
         }
 
         protected override void Down(MigrationBuilder migrationBuilder)
@@ -41,7 +41,7 @@ namespace GALREVAN.NewsMng.ExtendDb.Migrations
                     b.Property<System.Guid>("ApplicationId")
                         .HasColumnType("uniqueidentifier");
 
-                    b.Property<String>("AuthorId")
+                    b.Property<string>("AuthorId")
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("AuthorName")
